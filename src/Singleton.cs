@@ -5,4 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
+    public static T Instance { get; private set; }
+
+    // Awake runs before any Start, so Instance is ready for them.
+    protected virtual void Awake()
+    {
+        Instance = this as T;
+    }
 }
