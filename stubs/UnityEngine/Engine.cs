@@ -49,7 +49,7 @@ public static class Engine
         Application.quitRequested = false;
     }
 
-    // WaitForSeconds waits out its time; anything else, one frame.
+    // WaitForSeconds waits its time; the rest, a frame.
     internal static void resume(MonoBehaviour owner, IEnumerator steps)
     {
         if (steps.MoveNext())

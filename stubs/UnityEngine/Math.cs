@@ -82,7 +82,6 @@ public static class Random
 
 public static class Time
 {
-    // One fixed step a frame.
     public static float deltaTime => 0.02f;
     public static float time { get; internal set; }
 }

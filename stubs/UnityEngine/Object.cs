@@ -91,7 +91,7 @@ public class GameObject : Object
             Debug.Log("SendMessage " + methodName + " has no receiver!");
     }
 
-    // Needs no receiver, as trigger messages.
+    // Trigger messages need no receiver.
     public void SendMessageUpwards(string methodName, object value = null)
     {
         for (Transform t = transform; t != null; t = t.parent)
@@ -111,7 +111,7 @@ public class Component : Object
     public T GetComponent<T>() => gameObject.GetComponent<T>();
     public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
-    // Runs the message's method, private ones too; false if none.
+    // Runs the named method, private ones too; false if none.
     internal bool call(string message, object value = null)
     {
         MethodInfo m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

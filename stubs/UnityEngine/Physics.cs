@@ -35,7 +35,7 @@ public class Collider : Component
 {
 }
 
-// An axis-aligned box centred on its transform.
+// An axis-aligned box on its transform.
 public class BoxCollider : Collider
 {
     public Vector3 size = new Vector3(1, 1, 1);
