@@ -60,9 +60,10 @@ public static class Program
                 Input.axes[w[1]] = float.Parse(w[2]);
                 break;
             case "enter" or "exit":
+                string message = w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
                 GameObject a = find(w[1]), b = find(w[2]);
-                a.SendMessageUpwards(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", b.GetComponent<Collider>());
-                b.SendMessageUpwards(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", a.GetComponent<Collider>());
+                a.SendMessageUpwards(message, b.GetComponent<Collider>());
+                b.SendMessageUpwards(message, a.GetComponent<Collider>());
                 break;
             case "send":
                 find(w[1]).SendMessage(w[2], w.Length > 3 ? float.Parse(w[3]) : null);
@@ -124,8 +125,7 @@ public static class Program
         managers.AddComponent<InputManager>();
         managers.AddComponent<AudioSource>();
         var sound = managers.AddComponent<SoundManager>();
-        sound.menuMusic = new AudioClip { name = "menu" };
-        sound.gameMusic = new AudioClip { name = "game" };
+        (sound.menuMusic, sound.gameMusic) = (new AudioClip { name = "menu" }, new AudioClip { name = "game" });
         make("Menu").AddComponent<MainMenu>();
     }
 
@@ -153,16 +153,12 @@ public static class Program
         avatar.img = hud.AddComponent<Image>();
         avatar.spriteList = new[] { "rage", "fear", "joy" }.Select(n => new Sprite { name = n }).ToList();
         avatar.kiddoMaterial = new Material(null);
-        avatar.emissionRage = new Color(1, 0, 0);
-        avatar.emissionFear = new Color(0, 0, 1);
-        avatar.emissionJoy = new Color(1, 1, 0);
+        (avatar.emissionRage, avatar.emissionFear, avatar.emissionJoy) = (new Color(1, 0, 0), new Color(0, 0, 1), new Color(1, 1, 0));
         avatar.kiddoMaterial.SetColor("_EmissionColor", avatar.emissionRage);
         var feedback = hud.AddComponent<InteractableFeedback>();
-        feedback.parent = hud;
-        feedback.feedbackPrefab = make("FeedbackIcon");
+        (feedback.parent, feedback.feedbackPrefab) = (hud, make("FeedbackIcon"));
         var gameOver = canvas.AddComponent<GameOver>();
-        gameOver.HUDPanel = hud;
-        gameOver.gameOverPanel = make("GameOverPanel");
+        (gameOver.HUDPanel, gameOver.gameOverPanel) = (hud, make("GameOverPanel"));
         fade = gameOver.gameOverPanel.AddComponent<CanvasGroup>();
 
         view = make("Camera", 0, -8).transform;
