@@ -165,6 +165,7 @@ public static class Program
         view.gameObject.AddComponent<CameraController>().initialRotation = new Vector3(30, 0, 0);
         make("Follower").AddComponent<StayOnPlayer>().offset = new Vector3(0, 5, -5);
         wheel = make("Wheel").AddComponent<Rigidbody>();
+        wheel.useGravity = false;
         var controller = wheel.gameObject.AddComponent<ExampleWheelController>();
         controller.acceleration = 500;
         controller.motionVectorRenderer = wheel.gameObject.AddComponent<Renderer>();
