@@ -24,7 +24,9 @@ public class GenericEnemy : MonoBehaviour
 
     NavMeshAgent agent;
 
-    Transform startTransform;
+    Vector3 startPosition;
+
+    Quaternion startRotation;
 
     public float multiplyBy = 5;
 
@@ -191,7 +193,8 @@ public class GenericEnemy : MonoBehaviour
 
     void RunFrom()
     {
-        startTransform = this.transform;
+        startPosition = transform.position;
+        startRotation = transform.rotation;
 
         transform.rotation = Quaternion.LookRotation(transform.position - shadow.position);
 
@@ -203,9 +206,9 @@ public class GenericEnemy : MonoBehaviour
         // Snaps to the nearest Walkable NavMesh point within 5 units of that spot.
         NavMesh.SamplePosition(newPos, out hit, 5f, 1 << NavMesh.GetAreaFromName("Walkable"));
         
-        transform.position = startTransform.position;
+        transform.position = startPosition;
 
-        transform.rotation = startTransform.rotation;
+        transform.rotation = startRotation;
 
         agent.destination = hit.position;
     }

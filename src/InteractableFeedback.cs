@@ -17,8 +17,9 @@ public class InteractableFeedback : MonoBehaviour
 
     private void onEnterInteractionArea()
     {
-        // Each enter spawns a new instance; only the latest is tracked for removal.
-        prefabInstance = Instantiate(feedbackPrefab, parent.transform);
+        // One instance at a time, so an exit always finds the one on screen.
+        if (prefabInstance == null)
+            prefabInstance = Instantiate(feedbackPrefab, parent.transform);
     }
 
     private void onExitInteractionArea()
