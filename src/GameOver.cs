@@ -27,7 +27,7 @@ public class GameOver : MonoBehaviour
 
     IEnumerator fadeInOut()
     {
-        HUDPanel.gameObject.SetActive(false);
+        HUDPanel.SetActive(false);
 
         while (cg.alpha < 1)
         {
@@ -39,7 +39,7 @@ public class GameOver : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         // The HUD comes back before the current scene reloads by its build index.
-        HUDPanel.gameObject.SetActive(true);
+        HUDPanel.SetActive(true);
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 

@@ -59,7 +59,6 @@ public class GameObject : Object
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
     public Transform transform => (Transform)components[0];
-    public GameObject gameObject => this;
 
     public GameObject(string name)
     {
