@@ -85,7 +85,7 @@ public class GenericEnemy : MonoBehaviour
                     if (Physics.Raycast(transform.position, transform.forward, out hit))
                     {
                         //check shadow collider
-                        if (hit.collider.CompareTag("Player"))
+                        if (hit.collider.CompareTag(GlobalConstants.PLAYER))
                         {
                             // An active fear power hides the player; any other emotion, or none
                             // active, raises the alert.

@@ -10,7 +10,7 @@ public class InteractibleObject : MonoBehaviour
     {
         // The null check lets only the first Player collider subscribe, preventing double
         // subscription.
-        if (c.tag == "Player" && playerCollider == null)
+        if (c.tag == GlobalConstants.PLAYER && playerCollider == null)
         {
             LevelManager.Instance.interaction += pushCube;
 
@@ -24,7 +24,7 @@ public class InteractibleObject : MonoBehaviour
     private void OnTriggerExit(Collider c)
     {
        // Any Player collider leaving unsubscribes, not only the stored one.
-       if (c.tag == "Player" && playerCollider != null)
+       if (c.tag == GlobalConstants.PLAYER && playerCollider != null)
         {
             LevelManager.Instance.interaction -= pushCube;
 
